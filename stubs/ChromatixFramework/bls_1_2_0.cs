@@ -1,5 +1,5 @@
 // Stand-in for the host's ChromatixFramework assembly (namespace bls_1_2_0): the generated
-// header class that BayerGammaXXX builds from a parameter.
+// header class that BayerGammaParameter builds from a parameter.
 using ChromatixCommon;
 
 namespace bls_1_2_0

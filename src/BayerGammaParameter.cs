@@ -7,7 +7,7 @@ namespace BayerGamma
     /// Holds bit depths for the data built from p; both start at 14 and change only through the
     /// setters, so a caller that never sets them sees 14.
     /// </summary>
-    class BayerGammaXXX : ParameterBase
+    class BayerGammaParameter : ParameterBase
     {
         private chromatix_bls12TypeClass m_data;
 
@@ -17,7 +17,7 @@ namespace BayerGamma
         /// <summary>
         /// Reserve is accepted but never read here.
         /// </summary>
-        public BayerGammaXXX(Parameter p, Parameter Reserve)
+        public BayerGammaParameter(Parameter p, Parameter Reserve)
         {
             m_InputBpp = 14;
             m_OutputBpp = 14;
