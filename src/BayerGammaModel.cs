@@ -139,8 +139,7 @@ namespace BayerGamma
             // Walks backwards so RemoveAt does not shift entries that have not been checked yet.
             for (; i >= 0; i--)
             {
-                bool bExists = false;
-                bExists = Array.Exists(regionList, element => element.ID == RegionDataList[i].ID);
+                bool bExists = Array.Exists(regionList, element => element.ID == RegionDataList[i].ID);
                 if (bExists == false)
                 {
                     RegionDataList.RemoveAt(i);

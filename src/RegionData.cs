@@ -64,8 +64,7 @@ namespace BayerGamma
         public void PrintDebugInfo()
         {
             StatusManager.Log("BayerGamma, PrintDebugInfo.");
-            string sDebug = null;
-            sDebug = string.Format("{0} = {1}, {2} = {3}", "m_RegionIdx", m_RegionIdx, "m_ID", m_ID);
+            string sDebug = string.Format("{0} = {1}, {2} = {3}", "m_RegionIdx", m_RegionIdx, "m_ID", m_ID);
             StatusManager.Log(sDebug);
             StatusManager.Log(sDebug);
         }
@@ -83,7 +82,7 @@ namespace BayerGamma
         }
         #endregion
 
-        #region ""Properties""
+        #region "Properties"
         public ChromatixImage Image
         {
             get { return m_Image; }
