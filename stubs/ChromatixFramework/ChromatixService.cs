@@ -2,7 +2,6 @@
 // and its view, the in-memory session store, and loaded images.
 using System;
 using System.Collections.Generic;
-using System.IO;
 using Microsoft.Win32;
 using ChromatixCommon;
 
@@ -85,23 +84,20 @@ namespace ChromatixFramework
             {
                 return null;
             }
-            return new ChromatixImage(dialog.FileName, File.ReadAllBytes(dialog.FileName));
+            return new ChromatixImage(dialog.FileName);
         }
     }
 
     /// <summary>
-    /// An image file's name and bytes.
+    /// A loaded image file, known by its name.
     /// </summary>
     public class ChromatixImage
     {
-        public ChromatixImage(string fileName, byte[] data)
+        public ChromatixImage(string fileName)
         {
             FileName = fileName;
-            Data = data;
         }
 
         public string FileName { get; private set; }
-
-        public byte[] Data { get; private set; }
     }
 }

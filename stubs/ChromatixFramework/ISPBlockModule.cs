@@ -21,16 +21,13 @@ namespace ChromatixFramework
     }
 
     /// <summary>
-    /// Base of an ISP block module: keeps what Setup is handed and what the host sets.
+    /// Base of an ISP block module: keeps the name and model that Setup is handed, and what the
+    /// host sets.
     /// </summary>
     public abstract class ISPBlockModule : IChromatixModule
     {
         #region "Member data"
         protected ChromatixModel m_model;
-        protected string[] m_chromatixNames;
-        protected ISPBlockID m_blockID;
-        protected ISPBlockFunction m_function;
-        protected ViewInfo[] m_views;
         private ISPSimulator m_simulator = new ISPSimulator();
         #endregion
 
@@ -103,10 +100,6 @@ namespace ChromatixFramework
                              bool option1, bool option2, bool option3, ChromatixModel model, ViewInfo[] views, string title)
         {
             ModuleName = moduleName;
-            m_chromatixNames = chromatixNames;
-            m_blockID = blockID;
-            m_function = function;
-            m_views = views;
             m_model = model;
             m_model.Module = this;
         }
@@ -191,25 +184,8 @@ namespace ChromatixFramework
     /// </summary>
     public class ViewInfo
     {
-        protected string m_name;
-        protected string m_title;
-        protected ViewType m_type;
-        protected object m_icon;
-        protected bool m_visible;
-        protected bool m_floating;
-        protected string m_group;
-        protected bool m_primary;
-
         public ViewInfo(string name, string title, ViewType type, object icon, bool visible, bool floating, string group, bool primary)
         {
-            m_name = name;
-            m_title = title;
-            m_type = type;
-            m_icon = icon;
-            m_visible = visible;
-            m_floating = floating;
-            m_group = group;
-            m_primary = primary;
         }
     }
 
